@@ -1,0 +1,9 @@
+namespace Lantalix.Connector.NamedPipes.Models.Document
+{
+    public enum DocumentState
+    {
+        Unknown,
+        Found,
+        NotFound
+    }
+}

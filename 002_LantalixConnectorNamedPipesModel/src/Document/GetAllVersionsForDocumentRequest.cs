@@ -1,0 +1,18 @@
+using ProtoBuf;
+using System;
+
+namespace Lantalix.Connector.NamedPipes.Models.Document
+{
+    [ProtoContract]
+    public class GetAllVersionsForDocumentRequest
+    {
+        [ProtoMember(1)]
+        public Guid DocumentId { get; set; }
+
+        [ProtoMember(2)]
+        public Guid UserId { get; set; }
+
+        [ProtoMember(200)]
+        public Guid MessageId { get; set; } = Guid.NewGuid();
+    }
+}

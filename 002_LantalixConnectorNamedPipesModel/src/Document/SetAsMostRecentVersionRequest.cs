@@ -1,0 +1,18 @@
+using System;
+using ProtoBuf;
+
+namespace Lantalix.Connector.NamedPipes.Models.Document
+{
+    [ProtoContract]
+    public class SetAsMostRecentVersionRequest
+    {
+        [ProtoMember(1)]
+        public Guid DocumentId { get; set; }
+
+        [ProtoMember(2)]
+        public Guid UserId { get; set; }
+
+        [ProtoMember(200)]
+        public Guid MessageId { get; set; } = Guid.NewGuid();
+    }
+}
