@@ -18,18 +18,24 @@ public class SearchRequest
     [ProtoBuf.ProtoMember(6)]
     public DateTime? EndDate { get; set; }
     [ProtoBuf.ProtoMember(7)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool SearchOnTags { get; set; } = true;
     [ProtoBuf.ProtoMember(8)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool SearchOnDocumentName { get; set; } = true;
     [ProtoBuf.ProtoMember(9)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool SearchOnDocumentPath { get; set; } = true;
     [ProtoBuf.ProtoMember(10)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool SearchOnDocumentContent { get; set; } = true;
     [ProtoBuf.ProtoMember(11)]
     public string? Query { get; set; } = string.Empty;
     [ProtoBuf.ProtoMember(12)]
+    [System.ComponentModel.DefaultValue(1)]
     public int Page { get; set; } = 1;
     [ProtoBuf.ProtoMember(13)]
+    [System.ComponentModel.DefaultValue(25)]
     public int PageSize { get; set; } = 25;
     [ProtoBuf.ProtoMember(14)]
     public Guid UserId { get; set; }

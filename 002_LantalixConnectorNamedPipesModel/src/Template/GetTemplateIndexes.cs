@@ -39,10 +39,13 @@ public class LantalixIndexInfo
     [ProtoBuf.ProtoMember(105)]
     public string? Data { get; set; }
     [ProtoBuf.ProtoMember(106)]
+    [System.ComponentModel.DefaultValue(-1L)]
     public long FileID { get; set; } = -1;
     [ProtoBuf.ProtoMember(108)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool IsCorrectFormat { get; set; } = true;
     [ProtoBuf.ProtoMember(109)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool IsEnabled { get; set; } = true;
     [ProtoBuf.ProtoMember(110)]
     public bool IsFlowTemplate { get; set; }
@@ -75,8 +78,10 @@ public class LantalixIndexInfo
     [ProtoBuf.ProtoMember(124)]
     public bool IsMultiIndex { get; set; }
     [ProtoBuf.ProtoMember(125)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool ShowInOffice { get; set; } = true;
     [ProtoBuf.ProtoMember(126)]
+    [System.ComponentModel.DefaultValue("System.String")]
     public string IndexTypeString { get; set; } = "System.String";
     [ProtoBuf.ProtoMember(127)]
     public string? IndexTypeFormat { get; set; }
@@ -93,6 +98,7 @@ public class LantalixIndexInfo
     [ProtoBuf.ProtoMember(133)]
     public bool IsUniqueCalculated { get; set; }
     [ProtoBuf.ProtoMember(134)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool IsValidationFormatCaseSensitive { get; set; } = true;
 }
 
@@ -104,6 +110,7 @@ public class LantalixMultiIndexValueInfo
     [ProtoBuf.ProtoMember(2)]
     public string Format { get; set; } = string.Empty;
     [ProtoBuf.ProtoMember(3)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool IsCorrectFormat { get; set; } = true;
     [ProtoBuf.ProtoMember(4)]
     public bool IsMandatory { get; set; }
@@ -112,6 +119,7 @@ public class LantalixMultiIndexValueInfo
     [ProtoBuf.ProtoMember(6)]
     public bool CanNotEdit { get; set; }
     [ProtoBuf.ProtoMember(7)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool IsEnabled { get; set; } = true;
     [ProtoBuf.ProtoMember(8)]
     public bool ShowExistingIndexValues { get; set; }

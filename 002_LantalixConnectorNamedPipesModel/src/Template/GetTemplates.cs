@@ -46,9 +46,11 @@ public class LantalixTemplateInfo
     [ProtoBuf.ProtoMember(5)]
     public string? Group { get; set; }
     [ProtoBuf.ProtoMember(6)]
+    [System.ComponentModel.DefaultValue(1)]
     public int Version { get; set; } = 1;
     [ProtoBuf.ProtoMember(7)]
     public TemplateType Type { get; set; }
     [ProtoBuf.ProtoMember(8)]
+    [System.ComponentModel.DefaultValue(true)]
     public bool IsActive { get; set; } = true;
 }
