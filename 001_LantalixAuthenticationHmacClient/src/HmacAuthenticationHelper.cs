@@ -172,6 +172,13 @@ public static class HmacAuthenticationHelper
         long? timestamp = null,
         string? nonce = null)
     {
+        if (requestContent is { CanSeek: false })
+        {
+            var bufferedContent = new MemoryStream();
+            await requestContent.CopyToAsync(bufferedContent).ConfigureAwait(false);
+            requestContent = bufferedContent;
+        }
+
         var contentHash = requestContent?.Length > 0 
             ? await CalculateContentHashAsync(requestContent) 
             : string.Empty;

@@ -38,6 +38,7 @@ public class HmacDelegatingHandler : DelegatingHandler
         
         if (_includeRequestBodyInSignature && request.Content != null)
         {
+            await request.Content.LoadIntoBufferAsync(cancellationToken).ConfigureAwait(false);
             var streamContent = await request.Content.ReadAsStreamAsync(cancellationToken).ConfigureAwait(false);
             authenticationHeader = await HmacAuthenticationHelper.GenerateAuthenticationHeaderWithStreamContentAsync(
                 _appId, _apiKey, request.Method.Method, request.RequestUri?.AbsoluteUri, streamContent).ConfigureAwait(false);

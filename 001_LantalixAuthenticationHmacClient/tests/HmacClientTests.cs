@@ -63,17 +63,27 @@ public class HmacClientTests
         Assert.Equal(expected, HmacAuthenticationHelper.GenerateAuthenticationHeaderStringWithByteContent(AppId, Key, "POST", Uri, bytes, Timestamp, Nonce));
         Assert.Equal(expected, await HmacAuthenticationHelper.GenerateAuthenticationHeaderStringWithStreamContentAsync(AppId, Key, "POST", Uri, stream, Timestamp, Nonce));
         Assert.Equal(0, stream.Position);
+        Assert.Equal(expected, await HmacAuthenticationHelper.GenerateAuthenticationHeaderStringWithStreamContentAsync(AppId, Key, "POST", Uri, new ForwardOnlyStream(bytes), Timestamp, Nonce));
 
         var noBody = $"hmac app-1:{Hmac($"app-1POST{EncodedUri}1700000000{Nonce}")}:{Nonce}:1700000000";
         Assert.Equal(noBody, HmacAuthenticationHelper.GenerateAuthenticationHeaderStringWithStringContent(AppId, Key, "POST", Uri, "", Timestamp, Nonce));
         Assert.Equal(noBody, HmacAuthenticationHelper.GenerateAuthenticationHeaderStringWithByteContent(AppId, Key, "POST", Uri, [], Timestamp, Nonce));
         Assert.Equal(noBody, await HmacAuthenticationHelper.GenerateAuthenticationHeaderStringWithStreamContentAsync(AppId, Key, "POST", Uri, new MemoryStream(), Timestamp, Nonce));
+        Assert.Equal(noBody, await HmacAuthenticationHelper.GenerateAuthenticationHeaderStringWithStreamContentAsync(AppId, Key, "POST", Uri, new ForwardOnlyStream([]), Timestamp, Nonce));
+    }
+
+    private sealed class ForwardOnlyStream(byte[] bytes) : MemoryStream(bytes)
+    {
+        public override bool CanSeek => false;
+        public override long Length => throw new NotSupportedException();
+        public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
     }
 
     [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public async Task HandlerSignsEveryRequestAndTheBodyArrivesIntact(bool includeBody)
+    [InlineData(true, false)]
+    [InlineData(true, true)]
+    [InlineData(false, false)]
+    public async Task HandlerSignsEveryRequestAndTheBodyArrivesIntact(bool includeBody, bool forwardOnlyBody)
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -85,8 +95,12 @@ public class HmacClientTests
         listener.Start();
 
         using var client = new HttpClient(new HmacDelegatingHandler(AppId, Key, includeBody));
-        var sending = client.PostAsync(url, new StringContent(Body));
-        var context = await listener.GetContextAsync();
+        var sending = client.PostAsync(url, forwardOnlyBody
+            ? new StreamContent(new ForwardOnlyStream(Encoding.UTF8.GetBytes(Body)))
+            : new StringContent(Body));
+        var receiving = listener.GetContextAsync();
+        if (await Task.WhenAny(sending, receiving) == sending) await sending;
+        var context = await receiving;
         var received = await new StreamReader(context.Request.InputStream).ReadToEndAsync();
         var authorization = context.Request.Headers["Authorization"]!;
         context.Response.Close();
