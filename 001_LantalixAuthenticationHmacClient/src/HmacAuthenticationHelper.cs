@@ -12,7 +12,7 @@ namespace Lantalix.Authentication.Hmac.Client;
 /// </summary>
 public static class HmacAuthenticationHelper
 {
-    private static readonly DateTime EpochStart = new(1970, 1, 1, 0, 0, 0, 0, DateTimeKind.Utc);
+    private static readonly DateTime EpochStart = DateTime.UnixEpoch;
         
     /// <summary>
     /// Generates an authorization header for HMAC authentication
@@ -303,8 +303,8 @@ public static class HmacAuthenticationHelper
         content.Seek(0, SeekOrigin.Begin);
         memoryStream.Seek(0, SeekOrigin.Begin);
 
-        var contentBytes = await SHA256.HashDataAsync(memoryStream).ConfigureAwait(false);
-        return Convert.ToBase64String(contentBytes);
+        var hashBytes = await SHA256.HashDataAsync(memoryStream).ConfigureAwait(false);
+        return Convert.ToBase64String(hashBytes);
     }
         
     /// <summary>
@@ -320,8 +320,8 @@ public static class HmacAuthenticationHelper
     /// </summary>
     private static string CalculateContentHash(byte[] content)
     {
-        var contentBytes = SHA256.HashData(content);
-        return Convert.ToBase64String(contentBytes);
+        var hashBytes = SHA256.HashData(content);
+        return Convert.ToBase64String(hashBytes);
     }
         
     /// <summary>

@@ -39,9 +39,9 @@ public class HmacDelegatingHandler : DelegatingHandler
         if (_includeRequestBodyInSignature && request.Content != null)
         {
             await request.Content.LoadIntoBufferAsync(cancellationToken).ConfigureAwait(false);
-            var streamContent = await request.Content.ReadAsStreamAsync(cancellationToken).ConfigureAwait(false);
+            var contentStream = await request.Content.ReadAsStreamAsync(cancellationToken).ConfigureAwait(false);
             authenticationHeader = await HmacAuthenticationHelper.GenerateAuthenticationHeaderWithStreamContentAsync(
-                _appId, _apiKey, request.Method.Method, request.RequestUri?.AbsoluteUri, streamContent).ConfigureAwait(false);
+                _appId, _apiKey, request.Method.Method, request.RequestUri?.AbsoluteUri, contentStream).ConfigureAwait(false);
         }
         else
         {
