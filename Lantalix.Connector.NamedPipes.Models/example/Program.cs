@@ -8,7 +8,7 @@ using ProtoBuf;
 
 if (args.Length == 0)
 {
-    Console.WriteLine("usage: dotnet run --project 002_LantalixConnectorNamedPipesModel/example -- FILE [name=value ...]");
+    Console.WriteLine("usage: dotnet run --project Lantalix.Connector.NamedPipes.Models/example -- FILE [name=value ...]");
     return 1;
 }
 
